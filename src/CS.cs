@@ -195,17 +195,6 @@ public class FSM_melee : MonoBehaviour
 
     public bool ResetAttackDuration = true;
 }
-public enum StateType
-{
-    Idle,
-    Patrol,
-    ChasePlayer,
-    Attack,
-    React,
-    Dead,
-    HitPlayer,
-
-}
 public class FSM_remote : FSM_melee
 
 {
@@ -960,16 +949,6 @@ public class Player_FSM : MonoBehaviour
     }
 
 
-}
-public enum PalyerStateType
-{
-    Idle,
-    Jump,
-    JumpLoop,
-    Attack,
-    HitBox,
-    Dead,
-    Walk,
 }
 
 public class playerattack : MonoBehaviour

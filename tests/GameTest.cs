@@ -1,0 +1,63 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is static state: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a cleared world and builds its scene as the game's scene would hold it:
+/// objects, components and the fields the Inspector sets.
+/// </summary>
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        Engine.Reset();
+    }
+
+    protected static GameObject Box(string name, float x, float y = 0, bool isTrigger = false)
+    {
+        GameObject gameObject = new GameObject(name);
+        gameObject.transform.position = new Vector3(x, y, 0);
+        gameObject.AddComponent<BoxCollider2D>().isTrigger = isTrigger;
+        return gameObject;
+    }
+
+    protected static GameObject Player(float x)
+    {
+        GameObject player = Box("Player", x);
+        player.tag = "Player";
+        return player;
+    }
+
+    protected static GameObject Panel(bool active)
+    {
+        GameObject panel = new GameObject("Panel");
+        panel.SetActive(active);
+        return panel;
+    }
+
+    protected static void Step(int frames = 1, float deltaTime = 0.125f)
+    {
+        for (int i = 0; i < frames; i++)
+            Engine.Step(deltaTime);
+    }
+
+    protected static void MoveTo(GameObject gameObject, float x, float y = 0)
+    {
+        gameObject.transform.position = new Vector3(x, y, 0);
+        Step();
+    }
+
+    /// <summary>Sets a field as the Inspector would, a private [SerializeField] one too.</summary>
+    protected static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    protected static object Get(object target, string field)
+    {
+        return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+    }
+}
