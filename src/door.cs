@@ -38,7 +38,7 @@ public class door : MonoBehaviour
     void OnLoadedScene(AsyncOperation obj)
     {
         animator.SetBool("fadein", true);
-        animator.SetBool("fadeout", true);
+        animator.SetBool("fadeout", false);
         // After arrival the persistent door hides itself and eventObj1, but eventObj stays active.
         gameObject.SetActive(false);
         eventObj1.SetActive(false);

@@ -1,5 +1,6 @@
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is static state: tests run one at a time.
@@ -36,6 +37,25 @@ public abstract class GameTest
         GameObject panel = new GameObject("Panel");
         panel.SetActive(active);
         return panel;
+    }
+
+    /// <summary>The fade overlay that the game's scenes hold, clear at first.</summary>
+    protected static FadeScene Fade()
+    {
+        GameObject canvas = new GameObject("FadeCanvas");
+        FadeScene fade = canvas.AddComponent<FadeScene>();
+        fade.fadeImage = canvas.AddComponent<Image>();
+        fade.fadeImage.color = new Color(0, 0, 0, 0);
+        fade.fadeSpeed = 2;
+        return fade;
+    }
+
+    /// <summary>Steps frames until the running fade to a scene has ended.</summary>
+    protected static void FinishFade()
+    {
+        for (int i = 0; i < 100 && FadeScene.instance.isfade; i++)
+            Step();
+        Assert.False(FadeScene.instance.isfade);
     }
 
     protected static void Step(int frames = 1, float deltaTime = 0.125f)
