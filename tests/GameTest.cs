@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -68,6 +70,43 @@ public abstract class GameTest
     {
         gameObject.transform.position = new Vector3(x, y, 0);
         Step();
+    }
+
+    /// <summary>AddComponent for a script type that a theory names.</summary>
+    protected static Component Add(GameObject gameObject, Type script)
+    {
+        return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(gameObject, null);
+    }
+
+    /// <summary>
+    /// A quiz stage (QuizSystem, QuizSystem1 or QuizSystem2) with its texts, its three question
+    /// Buttons, the selection Button, the title image and the right, wrong and countdown clips.
+    /// </summary>
+    protected static MonoBehaviour Quiz(Type stage)
+    {
+        GameObject board = new GameObject("Quiz");
+        board.SetActive(false);
+        MonoBehaviour quiz = (MonoBehaviour)Add(board, stage);
+        Set(quiz, "audioSource", board.AddComponent<AudioSource>());
+        Set(quiz, "audioClips", new List<AudioClip> { new AudioClip(), new AudioClip(), new AudioClip() });
+        foreach (string text in new[] { "questionText", "answerText", "scoreText", "timerText" })
+            Set(quiz, text, new GameObject(text).AddComponent<Text>());
+        Set(quiz, "questionButtons", new[] { Button(), Button(), Button() });
+        Set(quiz, "Button", new GameObject("Select"));
+        if (stage != typeof(QuizSystem))
+        {
+            Image title = new GameObject("Title").AddComponent<Image>();
+            title.gameObject.SetActive(false);
+            Set(quiz, "titleimage", title);
+            Set(quiz, "newSprite", new List<Sprite> { new Sprite(), new Sprite(), new Sprite() });
+        }
+        board.SetActive(true);
+        return quiz;
+    }
+
+    static Button Button()
+    {
+        return new GameObject("Question").AddComponent<Button>();
     }
 
     /// <summary>Sets a field as the Inspector would, a private [SerializeField] one too.</summary>

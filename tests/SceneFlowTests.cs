@@ -73,7 +73,7 @@ public class SceneFlowTests : GameTest
     {
         Engine.SetBuildScenes("Start", scene);
         Fade();
-        typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(link).Invoke(new GameObject("Link"), null);
+        Add(new GameObject("Link"), link);
         Step();
 
         Engine.PressMouseButton(0);
@@ -141,7 +141,7 @@ public class SceneFlowTests : GameTest
         Animator transition = new GameObject("Transition").AddComponent<Animator>();
         GameObject target = new GameObject("Target");
         target.transform.position = new Vector3(50, 5, 0);
-        door = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(doorType).Invoke(Box("Door", 0, 0, true), null);
+        door = Add(Box("Door", 0, 0, true), doorType);
         Set(door, "RevealObject", reveal);
         Set(door, "target", target.transform);
         Set(door, "transitionAnimator", transition);
@@ -189,7 +189,7 @@ public class SceneFlowTests : GameTest
         GameObject eventObj1 = new GameObject("Event1");
         Animator animator = eventObj.AddComponent<Animator>();
         GameObject doorObject = Box("Door", 0, 0, true);
-        Component sceneDoor = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(doorType).Invoke(doorObject, null);
+        Component sceneDoor = Add(doorObject, doorType);
         Set(sceneDoor, "eventObj", eventObj);
         Set(sceneDoor, "animator", animator);
         if (sceneDoor is door)

@@ -19,7 +19,7 @@ public class ZoneTests : GameTest
     public void HerbButtonPutsItsEntryInTheBook(Type button, string herb)
     {
         Text book = new GameObject("Book").AddComponent<Text>();
-        Component handler = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(button).Invoke(new GameObject("Button"), null);
+        Component handler = Add(new GameObject("Button"), button);
         Set(handler, button == typeof(ButtonClick) ? "displayText" : "displayText1", book);
 
         button.GetMethod(button == typeof(ButtonClick) ? "OnButtonClick" : "OnButtonClick1").Invoke(handler, null);
@@ -44,7 +44,7 @@ public class ZoneTests : GameTest
         AudioSource music2 = new GameObject("Music2").AddComponent<AudioSource>();
         music2.Play();
         GameObject zone = Box("Zone", 0, 0, true);
-        Component script = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(trigger).Invoke(zone, null);
+        Component script = Add(zone, trigger);
         Set(script, "input", hintText);
         if (trigger == typeof(HerbScoreHintTrigger))
             Set(script, "music2", music2);
