@@ -203,6 +203,7 @@ public class FSM_remote : FSM_melee
     public GameObject bulletPrefab;
     [Header("子弹补高")]
     public float bulletheight;
+    public float bulletSpeed;
 
     public override void DestroyAfterDeath()
     {
@@ -212,12 +213,13 @@ public class FSM_remote : FSM_melee
 
     {
         GameObject Bullet = GameObject.Instantiate(bulletPrefab, bulletpoint.position, Quaternion.identity); //取出枪口位置
-        Vector2 targetPointer = new Vector2(player.position.x, player.position.y + bulletheight);
+        Vector2 targetPointer = new Vector2(parameter.target.position.x, parameter.target.position.y + bulletheight);
         Vector2 bulletPointer = new Vector2(bulletpoint.position.x, bulletpoint.position.y);
         // For example, a muzzle at (0,0) and a target at (3,4) give (0.6,0.8). bulletheight raises
         // the aim point above the player's pivot.
         Vector2 direction = (targetPointer - bulletPointer).normalized;
         Rigidbody2D bulletRigit = Bullet.GetComponent<Rigidbody2D>();
+        bulletRigit.velocity = direction * bulletSpeed;
     }
 
 }

@@ -17,6 +17,7 @@ public abstract class GameTest
     protected GameTest()
     {
         Engine.Reset();
+        Engine.SetLayerNames("Default", "Ground", "Player");
     }
 
     protected static GameObject Box(string name, float x, float y = 0, bool isTrigger = false)
@@ -31,7 +32,40 @@ public abstract class GameTest
     {
         GameObject player = Box("Player", x);
         player.tag = "Player";
+        player.layer = 2;
         return player;
+    }
+
+    /// <summary>The player of the levels: Player_FSM with its body, feet, animator and sound.</summary>
+    protected static Player_FSM PlayerFsm(float x)
+    {
+        GameObject player = Player(x);
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<AudioSource>();
+        Player_FSM fsm = player.AddComponent<Player_FSM>();
+        fsm.PlayerAnimator = player.AddComponent<Animator>();
+        fsm.AttackAudioClip = new AudioClip();
+        fsm.AttackCheck = Panel(false);
+        fsm.PlayerHp = 10;
+        fsm.runSpeed = 8;
+        fsm.jumpSpeed = 10;
+        fsm.doublejumpspeed = 8;
+        return fsm;
+    }
+
+    /// <summary>The health bar that the levels' UI holds, full at 100.</summary>
+    protected static Healthbar HealthBar()
+    {
+        GameObject bar = new GameObject("HealthBar");
+        bar.AddComponent<Image>();
+        Healthbar healthbar = bar.AddComponent<Healthbar>();
+        healthbar.HealthMax = 100;
+        return healthbar;
+    }
+
+    protected static bool Playing(Animator animator, string state)
+    {
+        return animator.GetCurrentAnimatorStateInfo(0).IsName(state);
     }
 
     protected static GameObject Panel(bool active)
