@@ -793,6 +793,12 @@ public class Player_FSM : MonoBehaviour
         Run();
         Filp();
         currentState.OnUpdate();
+        Jump();
+        CheckGround();
+        if (Input.GetButtonDown("attack"))
+        {
+            TransitionState(PalyerStateType.Attack);
+        }
     }
     void Start()
     {
@@ -886,6 +892,7 @@ public class Player_FSM : MonoBehaviour
                     // Set on a ground jump and cleared on the air jump, so there is at most one
                     // air jump per takeoff.
                     CanDoubleJump = true;
+                    TransitionState(PalyerStateType.Jump);
                 }
                 else if (CanDoubleJump)
                 {
@@ -902,6 +909,7 @@ public class Player_FSM : MonoBehaviour
                 {
                     Vector2 jumpForce = new Vector2(0f, jumpSpeed);      //玩家跳动力量
                     MyRigidbody.velocity = Vector2.up * jumpForce;
+                    TransitionState(PalyerStateType.Jump);
                 }
             }
         }
