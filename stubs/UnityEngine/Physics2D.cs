@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public enum ForceMode2D
     {
-        Force,
         Impulse,
     }
 
@@ -22,7 +21,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.deltaTime;
+            velocity += force / mass;
         }
     }
 
