@@ -126,7 +126,7 @@ public class DialogueTests : GameTest
         Assert.StartsWith("题目名称：御田畴界", question.text);
         Assert.True(FadeScene.instance.isfade);
         FinishFade();
-        Assert.Equal("Quiz", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("Quiz", ActiveScene);
     }
 
     [Fact]

@@ -124,7 +124,7 @@ public class EnemyTests : GameTest
         Assert.True(enemy == null && bar == null);
         Assert.True(FadeScene.instance.isfade);
         FinishFade();
-        Assert.Equal("Level3", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("Level3", ActiveScene);
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -18,6 +19,11 @@ public abstract class GameTest
     {
         Engine.Reset();
         Engine.SetLayerNames("Default", "Ground", "Player");
+    }
+
+    protected static string ActiveScene
+    {
+        get { return SceneManager.GetActiveScene().name; }
     }
 
     protected static GameObject Box(string name, float x, float y = 0, bool isTrigger = false)

@@ -120,7 +120,7 @@ public class PlayerTests : GameTest
         Step(5);
         Assert.True(player == null);
         FinishFade();
-        Assert.Equal("Level2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("Level2", ActiveScene);
     }
 
     [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -45,11 +44,6 @@ public class QuizTests : GameTest
     AudioClip Clip(int index)
     {
         return ((List<AudioClip>)Get(quiz, "audioClips"))[index];
-    }
-
-    static string ActiveScene
-    {
-        get { return SceneManager.GetActiveScene().name; }
     }
 
     [Theory]

@@ -1,16 +1,10 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>Fades, the main menu, the level links, the teleport doors and the scene doors.</summary>
 public class SceneFlowTests : GameTest
 {
-    static string ActiveScene
-    {
-        get { return SceneManager.GetActiveScene().name; }
-    }
-
     [Fact]
     public void FadeToSceneFadesOutLoadsTheSceneAndFadesIn()
     {

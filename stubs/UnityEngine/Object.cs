@@ -55,13 +55,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject gameObject in Engine.objects.ToArray())
-            {
-                T component = gameObject.activeInHierarchy ? gameObject.GetComponent<T>() : null;
-                if (component != null)
-                    return component;
-            }
-            return null;
+            return Engine.Live<Component>().Find(component => component is T) as T;
         }
     }
 
