@@ -97,6 +97,41 @@ public class PlayerTests : GameTest
         Assert.True(Playing(player.PlayerAnimator, "Player_Idle"));
     }
 
+    static FSM_melee Snake(float x)
+    {
+        GameObject body = Box("Snake", x);
+        body.tag = "Enemy";
+        body.AddComponent<Rigidbody2D>();
+        new GameObject("Sprite").AddComponent<Animator>().transform.parent = body.transform;
+        FSM_melee snake = body.AddComponent<FSM_melee>();
+        snake.parameter.Hp = 20;
+        snake.parameter.idleTime = 10;
+        return snake;
+    }
+
+    [Fact]
+    public void PlayerFacingLeftStrikesTheEnemyOnItsLeft()
+    {
+        Player_FSM player = PlayerFsm(0);
+        player.AttackCheck = Box("AttackCheck", 1.1f, 0, true);
+        player.AttackCheck.AddComponent<playerattack>().damage = 10;
+        player.AttackCheck.transform.parent = player.transform;
+        player.AttackCheck.SetActive(false);
+        Engine.SetAxis("Horizontal", -1);
+        Step();
+        Engine.SetAxis("Horizontal", 0);
+        Step();
+        FSM_melee left = Snake(-2.1f);
+        FSM_melee right = Snake(0.1f);
+        Step();
+
+        player.AttackCheckTrue();
+        Step();
+        Assert.Equal(-2.1f, player.AttackCheck.transform.position.x, 4);
+        Assert.Equal(10, left.parameter.Hp);
+        Assert.Equal(20, right.parameter.Hp);
+    }
+
     [Fact]
     public void DamageHurtsThePlayerUntilHpIsBelowZeroThenDeadReloadsTheScene()
     {

@@ -188,7 +188,8 @@ namespace UnityEngine
         }
     }
 
-    // A child's world position is its parent's plus its own local one.
+    // A child's world position is its local one scaled, turned and moved by each parent in turn, so
+    // a parent turned 180° on Y or scaled -1 on X mirrors its children.
     public class Transform : Component
     {
         Transform parentTransform;
@@ -199,8 +200,20 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return parent == null ? localPosition : parent.position + localPosition; }
-            set { localPosition = parent == null ? value : value - parent.position; }
+            get { return parent == null ? localPosition : parent.ToWorld(localPosition); }
+            set { localPosition = parent == null ? value : parent.ToLocal(value); }
+        }
+
+        Vector3 ToWorld(Vector3 local)
+        {
+            Vector3 point = localPosition + localRotation * Vector3.Scale(localScale, local);
+            return parent == null ? point : parent.ToWorld(point);
+        }
+
+        Vector3 ToLocal(Vector3 world)
+        {
+            Vector3 point = localRotation.Inverse() * ((parent == null ? world : parent.ToLocal(world)) - localPosition);
+            return new Vector3(point.x / localScale.x, point.y / localScale.y, point.z / localScale.z);
         }
 
         public Quaternion rotation
