@@ -172,16 +172,13 @@ public class FSM_melee : MonoBehaviour
     //受伤扣AI血量
     public void TakeDamage(int Damage)
     {
-        // Hp is checked before it is reduced, so the hit that brings Hp to zero still only plays
-        // Hurt. With Hp 10, a 10 damage hit leaves Hp at 0 in HitPlayer, and only the next hit
-        // enters Dead.
+        parameter.Hp -= Damage;
         if(parameter.Hp<=0)
         {
             TransitionState(StateType.Dead);
         }
         else
         {
-            parameter.Hp -= Damage;
             TransitionState(StateType.HitPlayer);
         }
 
@@ -802,13 +799,13 @@ public class Player_FSM : MonoBehaviour
     }
     void Start()
     {
-        // Init enters Idle, whose OnEnter plays through Player_FSM.instance.PlayerAnimator, so
-        // that animator must already be set when Init runs.
-        Init();
         MyRigidbody = GetComponent<Rigidbody2D>();
         PlayerAnimator = GetComponent<Animator>();
         myFeet = GetComponent<BoxCollider2D>();
         audioSource = GetComponent<AudioSource>();
+        // Init enters Idle, whose OnEnter plays through PlayerAnimator, so it runs after the
+        // components are fetched.
+        Init();
     }
 
     public void TransitionState(PalyerStateType type)
@@ -934,9 +931,8 @@ public class Player_FSM : MonoBehaviour
     }
     public void TakeDamage(int Damage)
     {
-        // The check is strict and comes before the subtraction. With PlayerHp 10 and Damage 10 per
-        // hit, Hp goes 0 and then -10, both in HitBox, and only the third hit enters Dead.
-        if(PlayerHp<0)
+        PlayerHp -= Damage;
+        if(PlayerHp<=0)
         {
             TransitionState(PalyerStateType.Dead);
             // Once this is false, Update returns early, so the current state's OnUpdate, Run and
@@ -945,7 +941,6 @@ public class Player_FSM : MonoBehaviour
         }
         else
         {
-            PlayerHp -= Damage;
             TransitionState(PalyerStateType.HitBox);
         }
     }

@@ -40,8 +40,7 @@ public class QuizSystem : MonoBehaviour
         }
         else
         {
-            // This destroys the existing instance component rather than the new one.
-            Destroy(instance);
+            Destroy(this);
         }
     }
     // 按钮按下的方法

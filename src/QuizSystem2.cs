@@ -50,9 +50,7 @@ public class QuizSystem2 : MonoBehaviour
         }
         else
         {
-            // This destroys the existing instance component, not the new one, and the new object
-            // keeps running without becoming instance.
-            Destroy(instance);
+            Destroy(this);
             return;
         }
     }

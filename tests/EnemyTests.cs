@@ -179,13 +179,13 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void HitAtHpZeroEntersDead()
+    public void HitThatBringsHpToZeroEntersDead()
     {
         Enemy(typeof(FSM_melee));
-        enemy.TakeDamage(20);
-        Assert.Equal(0, enemy.parameter.Hp);
+        enemy.TakeDamage(10);
+        Assert.Equal(10, enemy.parameter.Hp);
         Assert.True(Playing(animator, "Enemy_Hurt"));
-        enemy.TakeDamage(20);
+        enemy.TakeDamage(10);
         Assert.Equal(0, enemy.parameter.Hp);
         Assert.True(Playing(animator, "Enemy_Die"));
     }

@@ -49,7 +49,7 @@ public abstract class GameTest
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<AudioSource>();
         Player_FSM fsm = player.AddComponent<Player_FSM>();
-        fsm.PlayerAnimator = player.AddComponent<Animator>();
+        player.AddComponent<Animator>(); // PlayerAnimator is left for Start to fetch
         fsm.AttackAudioClip = new AudioClip();
         fsm.AttackCheck = Panel(false);
         fsm.PlayerHp = 10;

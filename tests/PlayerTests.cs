@@ -133,19 +133,18 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void DamageHurtsThePlayerUntilHpIsBelowZeroThenDeadReloadsTheScene()
+    public void DamageHurtsThePlayerUntilHpReachesZeroThenDeadReloadsTheScene()
     {
         Engine.SetBuildScenes("Level2");
         Fade();
         Player_FSM player = PlayerFsm(0);
         Step();
-        player.TakeDamage(10);
-        player.TakeDamage(10);
-        Assert.Equal(-10f, player.PlayerHp);
+        player.TakeDamage(5);
+        Assert.Equal(5f, player.PlayerHp);
         Assert.True(Playing(player.PlayerAnimator, "Player_Hurt"));
 
-        player.TakeDamage(10);
-        Assert.Equal(-10f, player.PlayerHp);
+        player.TakeDamage(5);
+        Assert.Equal(0f, player.PlayerHp);
         Assert.True(Playing(player.PlayerAnimator, "Player_Dying"));
         Engine.SetAxis("Horizontal", 1);
         Step();
