@@ -31,7 +31,7 @@ public class JumpSkillCooldown : MonoBehaviour
             cooldownTimer += Time.deltaTime;
             // Halfway through a 4 second cooldown the fill is 0.5; cooldownDuration must be above
             // zero.
-            float t = 0f + cooldownTimer / cooldownDuration; // 计算比例因子
+            float t = cooldownTimer / cooldownDuration; // 计算比例因子
 
             cooldownImage.fillAmount = t; // 根据比例因子设置填充量
 

@@ -36,7 +36,7 @@ public class RunSkillCooldown : MonoBehaviour
         {
             cooldownTimer += Time.deltaTime;
             // After 2.5 of 5 seconds the fill is 0.5.
-            float t = 0f + cooldownTimer / cooldownDuration; // 计算比例因子
+            float t = cooldownTimer / cooldownDuration; // 计算比例因子
 
             cooldownImage.fillAmount = t; // 根据比例因子设置填充量
 
