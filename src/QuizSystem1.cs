@@ -36,7 +36,7 @@ public class QuizSystem1 : MonoBehaviour
     /// value is added on a correct answer and subtracted on a wrong answer or timeout, so with the
     /// starting 30 and 10 per question, four misses in a row drive the score below zero.
     /// </summary>
-    List<(string, int, float, int)> questions = new List<(string, int, float, int)> {
+    List<(string question, int answer, float timer, int score)> questions = new List<(string, int, float, int)> {
        ("题目名称：勾三股四\r\n今有勾三尺，股四尺，问为弦几何（古代将一个直角三角形的直角边称为勾，另一直角边称为股，斜边称为弦）？\r\n", 5, 60, 10),
        ("题目名称：芦本无罪\r\n今有池方一丈，葭生其中央，出水一尺。引葭赴岸，适与岸齐。引问水深、葭长各几何？（有一个正方形的池塘,池塘的边长为10尺,有一棵芦苇生长在池塘的正中央,并且芦苇高出水面部分有一尺,如果把芦苇拉向岸边则恰好碰到岸沿,请问芦苇的高度为多少尺）\r\n", 13, 180, 10),
        ("题目名称：不成方圆\r\n今有圆材径二尺五寸，欲为方版，令厚七寸.问广几何？”其大意是：(如图)有一根圆形木材的截面直径是2.5尺，打算将其制作成方形木条，方形木条的截面宽0.7尺，问长是几尺\r\n\r\n", 24, 120, 10)
@@ -130,7 +130,7 @@ public class QuizSystem1 : MonoBehaviour
     {
         if (currentQuestionIndex < questions.Count)
         {
-            // The score field is unpacked here but not used; scoring reads Item4 straight from the
+            // The score field is unpacked here but not used; scoring reads score straight from the
             // list at submit time.
             var (question, answer, timer,score) = questions[currentQuestionIndex];
             questionText.text = question;
@@ -261,7 +261,7 @@ public class QuizSystem1 : MonoBehaviour
                 // isplay has been cleared above, which blocks the same double submit.
                 StopAllCoroutines(); // 停止所有协程
 
-                currentScore += questions[currentQuestionIndex].Item4;
+                currentScore += questions[currentQuestionIndex].score;
                 UpdateScoreText();
                 PlaySoundEffect(true); // 播放正确音效
 
@@ -275,7 +275,7 @@ public class QuizSystem1 : MonoBehaviour
             {
                 StopAllCoroutines(); // 停止所有协程
                 PlaySoundEffect(false); // 播放错误音效
-                currentScore -= questions[currentQuestionIndex].Item4;
+                currentScore -= questions[currentQuestionIndex].score;
                 UpdateScoreText();
                 Debug.Log("答案错误，请再试一次。");
             }
@@ -284,7 +284,7 @@ public class QuizSystem1 : MonoBehaviour
         {
             StopAllCoroutines(); // 停止所有协程
             PlaySoundEffect(false); // 播放错误音效
-            currentScore -= questions[currentQuestionIndex].Item4;
+            currentScore -= questions[currentQuestionIndex].score;
             UpdateScoreText();
             Debug.Log("答案错误，请再试一次。");
         }

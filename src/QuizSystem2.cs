@@ -36,7 +36,7 @@ public class QuizSystem2 : MonoBehaviour
     /// fit two digits since input is built from one tens and one ones button. The second question
     /// asks only for the integer part of its fractional answer, so 2 is expected.
     /// </summary>
-    List<(string, int, float, int)> questions = new List<(string, int, float, int)> {
+    List<(string question, int answer, float timer, int score)> questions = new List<(string, int, float, int)> {
        ("今有望海岛，立两表，齐高三丈，前后相去千步，令后表与前表参相直。从前表却行一百二十三步，人目着地取望岛峰，与表末参合。从后表却行一百二十七步，人目着地取望岛峰，亦与表末参合。问去表各几何？\r\n:要测量海岛上一座山峰A的高度AH,立两根高均为3丈的标杆BC和DE,前后标杆相距1000步,使后标杆杆脚D与前标杆杆脚B与山峰脚H在同一直线上,从前标杆杆脚B退行123步到F,人眼著地观测到岛峰,A,C,F三点共线,从后标杆杆脚D退行127步到G,人眼著地观测到岛峰,A,E,G三点也共线,问岛峰的高度AH=12___步.(古制:1步=6尺,1里=180丈=1800尺=300步)", 55, 180, 10),
        ("某地有一佛塔共13层，每层塔依此构成等差数列，下面7层塔的高度之和为25.9米，第5层塔的高度为3.6米，则最上层的塔高多少____.8米(答案是个分数 你只需要填入整数部分)?\r\r\n", 2, 180, 10),
        ("今有登山望楼，楼在平地。偃矩山上，令勾高六尺。从勾端斜望楼足，入下股一丈二尺。又设重矩於上，令其间相去三丈。更从勾端斜望楼足，入上股一丈一尺四寸。又立小表於入股之会，复从勾端斜望楼岑端，入小表八寸。问楼高几何（登山望楼，于高处拿一个勾高6尺的三角板，令勾垂直，股平置，从勾端向楼脚望去，与股的12尺刻度处相交，与股的11.4尺刻度处相交，再与该交点处立一个标杆，复从勾端向楼顶望去，视线与标杆的0.8尺刻度处相交，则楼高多少尺，注：一丈=10尺，1尺=10寸）？\r\n", 80, 120, 10)
@@ -129,7 +129,7 @@ public class QuizSystem2 : MonoBehaviour
     {
         if (currentQuestionIndex < questions.Count)
         {
-            // The score field is unpacked here but not used; scoring reads Item4 straight from the
+            // The score field is unpacked here but not used; scoring reads score straight from the
             // list at submit time.
             var (question, answer, timer, score) = questions[currentQuestionIndex];
             questionText.text = question;
@@ -251,7 +251,7 @@ public class QuizSystem2 : MonoBehaviour
             {
                 StopAllCoroutines(); // 停止所有协程
 
-                currentScore += questions[currentQuestionIndex].Item4;
+                currentScore += questions[currentQuestionIndex].score;
                 UpdateScoreText();
                 PlaySoundEffect(true); // 播放正确音效
 
@@ -265,7 +265,7 @@ public class QuizSystem2 : MonoBehaviour
             {
                 StopAllCoroutines(); // 停止所有协程
                 PlaySoundEffect(false); // 播放错误音效
-                currentScore -= questions[currentQuestionIndex].Item4;
+                currentScore -= questions[currentQuestionIndex].score;
                 UpdateScoreText();
                 Debug.Log("答案错误，请再试一次。");
             }
@@ -274,7 +274,7 @@ public class QuizSystem2 : MonoBehaviour
         {
             StopAllCoroutines(); // 停止所有协程
             PlaySoundEffect(false); // 播放错误音效
-            currentScore -= questions[currentQuestionIndex].Item4;
+            currentScore -= questions[currentQuestionIndex].score;
             UpdateScoreText();
             Debug.Log("答案错误，请再试一次。");
         }
