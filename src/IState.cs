@@ -11,7 +11,6 @@ public interface IState
     void OnUpdate();// 状态更新
     void OnExit();  // 退出状态
 }
-// 在这里定义或引用 PalyerStateType 枚举
 public enum PalyerStateType
 {
     /// <summary>
@@ -25,7 +24,6 @@ public enum PalyerStateType
     Dead,
     Walk,
 }
-// 在这里定义或引用 StateType 枚举
 public enum StateType
 {
     Idle,
